@@ -182,13 +182,13 @@ namespace CyriNor
 			// 
 			this.panel_Main.BackColor = System.Drawing.Color.Transparent;
 			this.panel_Main.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-			this.panel_Main.Controls.Add(this.txt4);
-			this.panel_Main.Controls.Add(this.lbl3);
-			this.panel_Main.Controls.Add(this.txt3);
-			this.panel_Main.Controls.Add(this.lbl2);
-			this.panel_Main.Controls.Add(this.txt2);
-			this.panel_Main.Controls.Add(this.lbl1);
 			this.panel_Main.Controls.Add(this.txt1);
+			this.panel_Main.Controls.Add(this.lbl1);
+			this.panel_Main.Controls.Add(this.txt2);
+			this.panel_Main.Controls.Add(this.lbl2);
+			this.panel_Main.Controls.Add(this.txt3);
+			this.panel_Main.Controls.Add(this.lbl3);
+			this.panel_Main.Controls.Add(this.txt4);
 			this.panel_Main.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.panel_Main.Location = new System.Drawing.Point(0, 0);
 			this.panel_Main.Name = "panel_Main";

@@ -115,6 +115,7 @@ namespace CyriNor.Tests
 			{
 				m_ipInput.Value = IPAddress.Parse("192.168.1.20");
 				Assert.Equal(IPAddress.Parse("192.168.1.20"), m_ipInput.Value);
+				Assert.True(Box(1).Left < Box(2).Left && Box(2).Left < Box(3).Left && Box(3).Left < Box(4).Left);
 
 				Box(3).Text = "";
 				Assert.Equal(IPAddress.Parse("127.0.0.1"), m_ipInput.Value);
