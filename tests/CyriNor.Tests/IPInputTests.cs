@@ -131,24 +131,19 @@ namespace CyriNor.Tests
 			m_ipInput.ForeColor_Enabled = Color.Navy;
 			using(Form form = Host.Show(m_ipInput))
 			{
-				m_ipInput.Enabled = false;
-				Assert.Equal(Color.Silver, m_ipInput.BackColor);
-				Assert.Equal(Color.Maroon, m_ipInput.ForeColor);
-				for(int part = 1; part <= 4; part++)
+				foreach(bool enabled in new[] { false, true })
 				{
-					Assert.Equal(Color.Silver, Box(part).BackColor);
-					Assert.Equal(Color.Maroon, Box(part).ForeColor);
-					Assert.False(Box(part).Enabled);
-				}
-
-				m_ipInput.Enabled = true;
-				Assert.Equal(Color.Ivory, m_ipInput.BackColor);
-				Assert.Equal(Color.Navy, m_ipInput.ForeColor);
-				for(int part = 1; part <= 4; part++)
-				{
-					Assert.Equal(Color.Ivory, Box(part).BackColor);
-					Assert.Equal(Color.Navy, Box(part).ForeColor);
-					Assert.True(Box(part).Enabled);
+					m_ipInput.Enabled = enabled;
+					Color back = enabled ? Color.Ivory : Color.Silver;
+					Color fore = enabled ? Color.Navy : Color.Maroon;
+					Assert.Equal(back, m_ipInput.BackColor);
+					Assert.Equal(fore, m_ipInput.ForeColor);
+					for(int part = 1; part <= 4; part++)
+					{
+						Assert.Equal(back, Box(part).BackColor);
+						Assert.Equal(fore, Box(part).ForeColor);
+						Assert.Equal(enabled, Box(part).Enabled);
+					}
 				}
 			}
 		}
