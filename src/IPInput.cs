@@ -327,25 +327,26 @@ namespace CyriNor
 
 		/// <summary>
 		/// Corrections clamp to the nearest bound. The first box goes to 223 or 1, and an empty
-		/// first box becomes 1. Other boxes go to 255, and an empty one becomes 0. Each correction
+		/// first box becomes 1. Other boxes go to 255, and an empty one becomes 0. Text that is not
+		/// digits alone (pasted past KeyPress) is corrected as an empty box. Each correction
 		/// reselects the box so focus returns to the fixed value.
 		/// </summary>
 		private void Textbox_Leave(object sender, System.EventArgs e)
 		{
 			TextBox ctrl = (TextBox)sender;
+			int value;
 
 			if(ctrl == txt1)
 			{
-				if(ctrl.Text.Length > 0)
+				if(int.TryParse(ctrl.Text, System.Globalization.NumberStyles.None, null, out value))
 				{
-					// Parsing relies on the box holding digits only, as KeyPress allows.
-					if(int.Parse(ctrl.Text) > 223)
+					if(value > 223)
 					{
 						MessageBox.Show(this, OverValueError1, ErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						ctrl.Text = "223";
 						ctrl.Select();
 					}
-					else if(int.Parse(ctrl.Text) < 1)
+					else if(value < 1)
 					{
 						MessageBox.Show(this, LowerValueError1, ErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						ctrl.Text = "1";
@@ -362,9 +363,9 @@ namespace CyriNor
 			else
 			{
 				// No lower bound is checked here because digit-only text is never negative.
-				if(ctrl.Text.Length > 0)
+				if(int.TryParse(ctrl.Text, System.Globalization.NumberStyles.None, null, out value))
 				{
-					if(int.Parse(ctrl.Text) > 255)
+					if(value > 255)
 					{
 						MessageBox.Show(this, OverValueError2, ErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						ctrl.Text = "255";
