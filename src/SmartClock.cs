@@ -41,7 +41,7 @@ namespace CyriNor
 		/// With the default of zero, TimeOver is true from the first tick, so the event fires at
 		/// once.
 		/// </summary>
-		private System.TimeSpan m_tsOverTime = System.TimeSpan.FromSeconds(0);
+		private System.TimeSpan m_tsOverTime = System.TimeSpan.Zero;
 		/// <summary>
 		/// The label counts ticks and wraps after 23:59:59. ElapsedTime and TimeOver instead use
 		/// wall-clock time since Start.
@@ -146,7 +146,7 @@ namespace CyriNor
 				}
 				else
 				{
-					return System.TimeSpan.FromSeconds(0);
+					return System.TimeSpan.Zero;
 				}
 
 			}
@@ -187,7 +187,7 @@ namespace CyriNor
 		{
 			get
 			{
-				return ((ElapsedTime.TotalSeconds >= m_tsOverTime.TotalSeconds) == true);
+				return ElapsedTime.TotalSeconds >= m_tsOverTime.TotalSeconds;
 			}
 		}
 
