@@ -415,7 +415,6 @@ namespace CyriNor
 				txt3.BackColor = m_clBGColor_Enabled;
 				txt4.BackColor = m_clBGColor_Enabled;
 				
-				this.BackColor = m_clBGColor_Enabled;
 				this.ForeColor = m_clForeColor_Enabled;
 				txt1.ForeColor = m_clForeColor_Enabled;
 				txt2.ForeColor = m_clForeColor_Enabled;
