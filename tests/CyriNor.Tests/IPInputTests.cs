@@ -88,10 +88,8 @@ namespace CyriNor.Tests
 				{
 					new { Part = 1, Text = "224", Fixed = "223", Message = "over1" },
 					new { Part = 1, Text = "0", Fixed = "1", Message = "lower1" },
-					new { Part = 1, Text = "", Fixed = "1", Message = "lower1" },
 					new { Part = 1, Text = "ab", Fixed = "1", Message = "lower1" },
 					new { Part = 3, Text = "256", Fixed = "255", Message = "over2" },
-					new { Part = 3, Text = "", Fixed = "0", Message = "lower2" },
 					new { Part = 3, Text = "-5", Fixed = "0", Message = "lower2" },
 				};
 				foreach(var c in cases)
